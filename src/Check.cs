@@ -3,6 +3,7 @@ using System.Collections;
 
 using System;
 using System.Diagnostics;
+using Debug = UnityEngine.Debug;
 using cn.bmob.tools;
 using cn.bmob.exception;
 using cn.bmob.io;
