@@ -51,8 +51,7 @@ public class JumperCtrler : MonoBehaviour {
 			Collider[] c = Physics.OverlapSphere(transform.position - new Vector3(0,0.11f,0),0.05f);
 			if(c.Length > 0 && playerType == PlayerType.OnAir) {
 				for(int i =0;i< c.Length; i++) {
-					// Only the first hit is tested, so an enemy listed after ground is not seen.
-					if(c[0].tag == "Enemy") {
+					if(c[i].tag == "Enemy") {
 						GameEvent.gameOver();
 						MyOver();
 						break;

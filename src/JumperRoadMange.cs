@@ -94,7 +94,7 @@ public class JumperRoadMange : MonoBehaviour {
     void BuildSeaLine(Vector3 setPosition) {
         IAutoRestoreObject<GameObject> _ish = seaLine.Take();
         GameObject road = _ish.Get();
-        PositionChecker _c = lastroad.GetComponent<PositionChecker>();
+        PositionChecker _c = road.GetComponent<PositionChecker>();
         _c.Init(79f);
         _ish.Restore = _c;
 

@@ -15,5 +15,6 @@ public class SetShadow : MonoBehaviour {
     }
 
     public void setTexture(int i) {
+        m.mainTexture = shadowTexture[i];
     }
 }

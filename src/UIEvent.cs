@@ -498,7 +498,7 @@ public class UIEvent : MonoBehaviour
     {
         yield return null;
         
-        Texture2D deathDeath = new Texture2D(deadImageCam.width, deadImageCam.width, TextureFormat.RGBA32, false);
+        Texture2D deathDeath = new Texture2D(deadImageCam.width, deadImageCam.height, TextureFormat.RGBA32, false);
 
         // ReadPixels reads from the active RenderTexture, so it is set here and cleared straight
         // after.
