@@ -1,5 +1,4 @@
 // Stand-in for the Bmob cloud database SDK: number wrappers used in rows and replies.
-using System;
 using System.Globalization;
 
 namespace cn.bmob.io
@@ -54,25 +53,9 @@ namespace cn.bmob.io
 		// Reads a stored or queried value as a number; false when it is not one.
 		internal static bool TryNumber(object value, out double number)
 		{
-			number = 0;
-			if (value is BmobDouble d) {
-				number = d.Get();
-				return true;
-			}
-			if (value is BmobInt i) {
-				number = i.Get();
-				return true;
-			}
-			switch (Convert.GetTypeCode(value)) {
-				case TypeCode.SByte: case TypeCode.Byte:
-				case TypeCode.Int16: case TypeCode.UInt16:
-				case TypeCode.Int32: case TypeCode.UInt32:
-				case TypeCode.Int64: case TypeCode.UInt64:
-				case TypeCode.Single: case TypeCode.Double: case TypeCode.Decimal:
-					number = Convert.ToDouble(value, CultureInfo.InvariantCulture);
-					return true;
-			}
-			return false;
+			BmobDouble stored = value as BmobDouble;
+			number = stored != null ? stored.Get() : value is double d ? d : 0;
+			return stored != null || value is double;
 		}
 	}
 }

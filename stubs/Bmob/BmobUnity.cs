@@ -15,13 +15,10 @@ namespace cn.bmob.api
 
 		// Rows per table name, shared by every component for the life of the process.
 		static readonly Dictionary<string, List<Dictionary<string, object>>> tables = new Dictionary<string, List<Dictionary<string, object>>>();
-		static readonly object gate = new object();
 
 		public static void ClearAll()
 		{
-			lock (gate) {
-				tables.Clear();
-			}
+			tables.Clear();
 		}
 
 		public void Create(string tableName, BmobTable row, Action<CreateCallbackData, BmobException> callback)
@@ -38,14 +35,12 @@ namespace cn.bmob.api
 			row.write(output, true);
 			Dictionary<string, object> stored = new Dictionary<string, object>(output.fields);
 			string id;
-			lock (gate) {
-				List<Dictionary<string, object>> rows = GetTable(tableName);
-				do {
-					id = NewObjectId();
-				} while (IndexOf(rows, id) >= 0);
-				stored["objectId"] = id;
-				rows.Add(stored);
-			}
+			List<Dictionary<string, object>> rows = GetTable(tableName);
+			do {
+				id = NewObjectId();
+			} while (IndexOf(rows, id) >= 0);
+			stored["objectId"] = id;
+			rows.Add(stored);
 			callback(new CreateCallbackData { objectId = id }, null);
 		}
 
@@ -60,11 +55,9 @@ namespace cn.bmob.api
 				query = new BmobQuery();
 
 			List<Dictionary<string, object>> matching = new List<Dictionary<string, object>>();
-			lock (gate) {
-				foreach (Dictionary<string, object> row in GetTable(tableName)) {
-					if (query.Matches(row))
-						matching.Add(new Dictionary<string, object>(row));
-				}
+			foreach (Dictionary<string, object> row in GetTable(tableName)) {
+				if (query.Matches(row))
+					matching.Add(row);
 			}
 
 			QueryCallbackData<T> data = new QueryCallbackData<T>();
@@ -83,14 +76,12 @@ namespace cn.bmob.api
 		{
 			BmobException error = CheckRequest(tableName);
 			if (error == null) {
-				lock (gate) {
-					List<Dictionary<string, object>> rows = GetTable(tableName);
-					int index = IndexOf(rows, objectId);
-					if (index < 0)
-						error = new BmobException("object not found for " + objectId);
-					else
-						rows.RemoveAt(index);
-				}
+				List<Dictionary<string, object>> rows = GetTable(tableName);
+				int index = IndexOf(rows, objectId);
+				if (index < 0)
+					error = new BmobException("object not found for " + objectId);
+				else
+					rows.RemoveAt(index);
 			}
 			if (error != null) {
 				callback(null, error);

@@ -1,6 +1,5 @@
 // Stand-in for the Google Mobile Ads plugin: an interstitial ad that loads at once and is closed right after showing.
 using System;
-using System.Threading;
 using UnityEngine;
 
 namespace GoogleMobileAds.Api
@@ -51,7 +50,7 @@ namespace GoogleMobileAds.Api
 			if (!IsLoaded())
 				return;
 			loaded = false;
-			Interlocked.Increment(ref ShownCount);
+			ShownCount++;
 			Debug.Log("Interstitial ad shown: " + adUnitId);
 			// The user looks at the ad and closes it.
 			AdOpened?.Invoke(this, EventArgs.Empty);
