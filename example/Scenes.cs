@@ -7,7 +7,7 @@ using Com.Sollaza001.Pool.U3D;
 
 public static class Scenes {
 	/// <summary>The cloud table stand-in refuses requests without an application id.</summary>
-	public const string ApplicationId = "double-runner-local";
+	public const string ApplicationId = "local-table";
 
 	public static void Register() {
 		EngineHost.levels[0] = Logo;
