@@ -90,12 +90,6 @@ namespace UnityEngine
 			pendingLevel = level;
 		}
 
-		public static void Run(float seconds)
-		{
-			int frames = (int)Math.Round(seconds / Time.deltaTime);
-			for (int i = 0; i < frames; i++) Frame();
-		}
-
 		/// <summary>One frame: Start, Update, bodies, OnGUI, coroutines due, end-of-frame coroutines, Destroy, then time advances.</summary>
 		public static void Frame()
 		{

@@ -25,11 +25,6 @@ namespace UnityEngine
 		{
 			EngineHost.destroyQueue.Add(obj);
 		}
-
-		public override string ToString()
-		{
-			return name;
-		}
 	}
 
 	public class GameObject : Object
