@@ -1,6 +1,5 @@
 // Host stand-in for the engine's animation clips: plays a clip's events when its object is enabled.
 using System.Collections;
-using System.Reflection;
 using UnityEngine;
 
 /// <summary>
@@ -26,10 +25,7 @@ public class ClipPlayer : MonoBehaviour {
 				target.SetActive(true);
 				continue;
 			}
-			foreach (MonoBehaviour mb in target.GetComponents<MonoBehaviour>()) {
-				MethodInfo m = mb.GetType().GetMethod(methods[i], BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
-				if (m != null) m.Invoke(mb, null);
-			}
+			target.SendMessage(methods[i]);
 		}
 	}
 }

@@ -110,8 +110,7 @@ public static class Commands {
 			try {
 				m.Invoke(mb, args);
 			} catch (TargetInvocationException e) {
-				EngineHost.errors.Add(e.InnerException);
-				output.WriteLine(e.InnerException.GetType().Name + ": " + e.InnerException.Message);
+				EngineHost.LogError(e.InnerException);
 			}
 			return;
 		}
@@ -126,10 +125,13 @@ public static class Commands {
 		List<string> jumper = new List<string>(), slider = new List<string>();
 		GameObject pool = EngineHost.Find("JumperRoadPool");
 		Transform j = null, s = null;
+		List<BoxCollider> ceilings = new List<BoxCollider>();
 		foreach (GameObject g in EngineHost.Objects) {
 			if (!g.activeInHierarchy) continue;
 			if (g.GetComponent<JumperCtrler>() != null) j = g.transform;
 			if (g.GetComponent<SliderCtrler>() != null) s = g.transform;
+			BoxCollider box = g.GetComponent<BoxCollider>();
+			if (g.name == "Ceiling" && g.tag == "Enemy" && box.enabled) ceilings.Add(box);
 		}
 		if (j == null || s == null || pool == null) return;
 		List<float> ends = new List<float>();
@@ -142,22 +144,20 @@ public static class Commands {
 			if (from - to > 0.01f && j.position.z - to > 0f) jumper.Add("gap in " + (j.position.z - from).ToString("0.0") + " (" + (from - to).ToString("0.0") + " long)");
 		}
 		float caveFrom = 0f, caveTo = float.MinValue;
-		List<BoxCollider> ceilings = new List<BoxCollider>();
-		foreach (GameObject g in EngineHost.Objects) {
-			BoxCollider box = g.GetComponent<BoxCollider>();
-			if (!g.activeInHierarchy || g.tag != "Enemy" || box == null || !box.enabled) continue;
-			if (g.name == "Ceiling") ceilings.Add(box);
-		}
+		// A cave is listed until its end is 4 behind the slider, past the reach of its upright probe.
+		Action cave = () => {
+			if (caveTo > s.position.z - 4f) slider.Add("cave in " + (caveFrom - s.position.z).ToString("0.0") + " (" + (caveTo - caveFrom).ToString("0.0") + " long)");
+		};
 		ceilings.Sort((a, b) => a.transform.position.z.CompareTo(b.transform.position.z));
 		foreach (BoxCollider c in ceilings) {
 			float from = c.transform.position.z - 10f;
 			if (from > caveTo + 0.5f) {
-				if (caveTo > s.position.z - 4f) slider.Add("cave in " + (caveFrom - s.position.z).ToString("0.0") + " (" + (caveTo - caveFrom).ToString("0.0") + " long)");
+				cave();
 				caveFrom = from;
 			}
 			caveTo = c.transform.position.z + 10f;
 		}
-		if (caveTo > s.position.z - 4f) slider.Add("cave in " + (caveFrom - s.position.z).ToString("0.0") + " (" + (caveTo - caveFrom).ToString("0.0") + " long)");
+		cave();
 		output.WriteLine("ahead of " + j.gameObject.name + ": " + (jumper.Count > 0 ? string.Join(", ", jumper) : "road"));
 		output.WriteLine("ahead of " + s.gameObject.name + ": " + (slider.Count > 0 ? string.Join(", ", slider) : "road"));
 	}

@@ -165,7 +165,7 @@ namespace UnityEngine
 		}
 
 		/// <summary>As the engine does, a script's exception is logged and the frame goes on.</summary>
-		internal static void LogError(Exception e)
+		public static void LogError(Exception e)
 		{
 			errors.Add(e);
 			Console.WriteLine(e.GetType().Name + ": " + e.Message);

@@ -69,6 +69,15 @@ namespace UnityEngine
 			return null;
 		}
 
+		/// <summary>Calls the named method, with no arguments, on every script of this object.</summary>
+		public void SendMessage(string methodName)
+		{
+			foreach (Component c in components.ToArray())
+			{
+				if (c is MonoBehaviour mb) EngineHost.Send(mb, methodName);
+			}
+		}
+
 		/// <summary>Host call: every component of that type on this object.</summary>
 		public T[] GetComponents<T>() where T : class
 		{
