@@ -17,6 +17,10 @@ public class AdShow : MonoBehaviour {
        GameEvent.finishUploadScore+=ShowAd;         //分数进行更改之后运行显示广告
     }
 
+    void OnDestroy() {
+       GameEvent.finishUploadScore-=ShowAd;
+    }
+
     void ShowAd()      //显示广告方法
     {
 

@@ -36,6 +36,19 @@ public class BGMPlay : MonoBehaviour {
 		GameEvent.countDownLast+=CountDownSoundLast;
 	}
 
+	void OnDestroy() {
+		GameEvent.gameStart-=GameStart;
+		GameEvent.gameOver-=GameOver;
+		GameEvent.downInput-=SliderSoundPlay;
+		GameEvent.topInput-=JumperSoundPlayer;
+		GameEvent.sliderStandUp-=SliderStandUp;
+		GameEvent.toTitle-=ToTitle;
+		GameEvent.returnToTitle-=ToTitle;
+		GameEvent.pressStart-=PressStart;
+		GameEvent.countDownNormal-=CountDownSoundNormal;
+		GameEvent.countDownLast-=CountDownSoundLast;
+	}
+
 	/// <summary>
 	/// 点击屏幕继续游戏时执行
 	/// </summary>

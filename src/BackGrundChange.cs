@@ -33,6 +33,13 @@ public class BackGrundChange : MonoBehaviour {
 		GameEvent.gameReset+=GameReset;
 	}
 
+	void OnDestroy() {
+		GameEvent.changeScene-=ChangeScene;
+		GameEvent.gameStart-=GameStart;
+		GameEvent.gameOver-=GameOver;
+		GameEvent.gameReset-=GameReset;
+	}
+
 
     void ChangeScene()
     {

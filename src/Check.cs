@@ -20,6 +20,10 @@ public class Check : MonoBehaviour {
 		datebaseCtrl=GetComponent<WriteIn>();
 		GameEvent.getDatetableFinish+=Finsh;
 	}
+
+	void OnDestroy () {
+		GameEvent.getDatetableFinish-=Finsh;
+	}
 	
 
 	void OnGUI () {

@@ -41,13 +41,14 @@ public class ConnecttingAnimation : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Start also launches the loop, so on first activation OnEnable and Start each start one.
+	/// Start also launches the loop, so on first activation OnEnable and Start each start one;
+	/// OnDisable stops both.
 	/// </summary>
 	void OnEnable() {
 		StartCoroutine(loadingRunning());
 	}
 	void OnDisable() {
-		StopCoroutine(loadingRunning());
+		StopAllCoroutines();
 	}
 
 }

@@ -46,6 +46,12 @@ public class GameState : MonoBehaviour {
 		}
 	}
 
+	void OnDestroy() {
+		GameEvent.gameReset -= GameReset;
+		GameEvent.toTitle -= ToTitle;
+		GameEvent.setPlayer -= SetPlayer;
+	}
+
 	public void GameReset() {
 		// Player001 and Player002 index the pools and must be below the list lengths.
 		JumperInsList[JumperGameDate.GetInstance().Player001].SetActive(true);

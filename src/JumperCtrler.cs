@@ -146,6 +146,10 @@ public class JumperCtrler : MonoBehaviour {
 	}
 
 	void OnDestroy() {
+		GameEvent.gameStart -= GameStart;
+		GameEvent.gameOver -= GameOver;
+		GameEvent.gameReset -= GameReset;
+		GameEvent.topInput -= Jump;
 		Destroy(_playerBreak.gameObject);
 	}
 }

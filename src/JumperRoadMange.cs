@@ -26,6 +26,13 @@ public class JumperRoadMange : MonoBehaviour {
         GameReset();
 	}
 
+    // The events are static, so a destroyed manager would otherwise still answer them.
+    void OnDestroy() {
+        GameEvent.gameStart -= GameStart;
+        GameEvent.gameOver -= GameOver;
+        GameEvent.gameReset -= GameReset;
+    }
+
     // Update is called once per frame
     void Update() {
         if (JumperGameDate.GetInstance().isPlaying) {

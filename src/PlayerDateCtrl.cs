@@ -14,6 +14,11 @@ public class PlayerDateCtrl : MonoBehaviour {
         GameEvent.gameOver += GameOver;
 	}
 
+    void OnDestroy() {
+        GameEvent.gameStart -= GameStart;
+        GameEvent.gameOver -= GameOver;
+    }
+
     void GameStart() {
         // Started by name so StopCoroutine("Timer") in GameOver can find it.
         StartCoroutine("Timer");

@@ -193,6 +193,11 @@ public class SliderCtrler : MonoBehaviour {
     }
 
     void OnDestroy() {
+        GameEvent.gameStart -= GameStart;
+        GameEvent.gameOver -= GameOver;
+        GameEvent.gameReset -= GameReset;
+        GameEvent.downInput -= SetSlider;
+        GameEvent.downRelase -= DownRelase;
         Destroy(_playerBreak.gameObject);
     }
 }

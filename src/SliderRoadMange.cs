@@ -27,6 +27,11 @@ public class SliderRoadMange : MonoBehaviour {
         GameEvent.gameReset += GameReset;
         GameReset();
 	}
+
+    void OnDestroy() {
+        GameEvent.gameStart -= GameStart;
+        GameEvent.gameReset -= GameReset;
+    }
 	
 	// Update is called once per frame
 	void Update () {

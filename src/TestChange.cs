@@ -11,6 +11,10 @@ public class TestChange : MonoBehaviour {
     void Start () {
         GameEvent.changeScene += ChangeScene;
     }
+
+    void OnDestroy() {
+        GameEvent.changeScene -= ChangeScene;
+    }
 	
 	// Update is called once per frame
 	void Update () {

@@ -54,6 +54,8 @@ public class UIEvent : MonoBehaviour
     WriteIn datebaseCtrl;
 
     bool finishGetDate;
+    // The running upload coroutine; ConnectiFaild stops it, as its reply never comes.
+    IEnumerator upload;
 
     public GameObject SettingUI;
 
@@ -155,6 +157,16 @@ public class UIEvent : MonoBehaviour
         GameEvent.unlockPlayer += UnlockCha;
     }
 
+    private void OnDestroy()
+    {
+        GameEvent.gameOver -= GameOver;
+        GameEvent.playerDead -= setDeathImage;
+        GameEvent.gameStart -= GameStart;
+        GameEvent.getDatetableFinish -= FinishGetDate;
+        GameEvent.connectFaild -= ConnectiFaild;
+        GameEvent.unlockPlayer -= UnlockCha;
+    }
+
     private void Update()
     {
         // The timer shows six decimals, while the boards use eight.
@@ -223,7 +235,7 @@ public class UIEvent : MonoBehaviour
             double liveTime = JumperGameDate.GetInstance().liveTime;
             ConnectingUI.SetActive(true);
 
-            StartCoroutine(UpdateToSev(liveTime,99999));
+            StartCoroutine(upload = UpdateToSev(liveTime,99999));
 
         }
     }
@@ -247,17 +259,26 @@ public class UIEvent : MonoBehaviour
         else if(uiState == UIState.Setting)
         {
         }
+        else if(uiState == UIState.UploadMessage)
+        {
+            connectingUI.SetActive(false);
+            uploadMessageCloseButton.SetActive(true);
+        }
 
+        StopCoroutine(upload);
         ConnectingUI.SetActive(false);
     }
 
     /// <summary>
     /// Each datebaseCtrl request answers through GameEvent.getDatetableFinish, which sets
     /// finishGetDate. Each step waits for that flag and clears it before the next request, so a
-    /// late reply cannot satisfy the wait of a later step.
+    /// late reply cannot satisfy the wait of a later step. A failed request answers through
+    /// connectFaild instead, which stops this coroutine; a reply left over from a stopped one is
+    /// cleared at the start.
     /// </summary>
     IEnumerator UpdateToSev(double liveTime,int tableMax)
     {
+        finishGetDate = false;
         datebaseCtrl.GetTableLenght();
         while (!finishGetDate)
         {
@@ -509,6 +530,8 @@ public class UIEvent : MonoBehaviour
 
         RenderTexture.active = null;
 
+        // The previous death picture is released, so each death does not keep another texture.
+        Destroy(deathImage.texture);
         deathImage.texture = deathDeath;
 
         deadCamera.gameObject.SetActive(false);
@@ -581,17 +604,17 @@ public class UIEvent : MonoBehaviour
         connectingUI.SetActive(true);
         uploadMessageCloseButton.SetActive(false);
 
-        StartCoroutine(UploadLocal());
+        StartCoroutine(upload = UploadLocal());
     }
 
     /// <summary>
     /// Only slot "0", the best local score, is uploaded. It is skipped when it already has a real
-    /// upload id and a score.
+    /// upload id, or when it holds no score yet.
     /// </summary>
     IEnumerator UploadLocal(int tableMax = 99999)
     {
         string[] firstDate = PlayerPrefs.GetString("0").Split('|');
-        if (firstDate[3] != NULLID && firstDate[1] != NULLLIVETIME)
+        if (firstDate[3] != NULLID || firstDate[1] == NULLLIVETIME)
         {
             dateExistsUI.SetActive(true);
             uploadMessageCloseButton.SetActive(true);
@@ -601,6 +624,7 @@ public class UIEvent : MonoBehaviour
         {
             dateExistsUI.SetActive(false);
 
+            finishGetDate = false;
             datebaseCtrl.GetTableLenght();
             while (!finishGetDate)
             {

@@ -33,6 +33,11 @@ public class BoardTests : GameTest {
 		Assert.Equal(new Color(0.2f, 0.6f, 0.8f).b, Row("ScoreBoard", 1, 1).color.b);
 		Assert.Equal("------", Row("ScoreBoard", 2, 1).text);
 		Assert.Equal("Alice", PlayerPrefs.GetString("0").Split('|')[2]);
+		// A reloaded game scene leaves no handler of the old one: the next run is recorded once.
+		Scenes.Load(1);
+		Do("click UI ButtonStart", "click UI OverTeach", "wait 3.1");
+		Die();
+		Assert.Equal("------", PlayerPrefs.GetString("2").Split('|')[1]);
 	}
 
 	[Fact]
@@ -99,10 +104,18 @@ public class BoardTests : GameTest {
 
 	[Fact]
 	public void UploadSendsLocalBestOnceThenShowsItExists() {
-		Do("net off");
+		// With no score yet, or with the request refused, the message can still be closed.
+		Do("click UI OpenSetting", "click UI UploadLoaclDate");
+		Assert.True(Obj("UploadClose").activeSelf);
+		Do("click UI CloseUploadMessageUI", "click UI CloseSetting", "net off");
 		StartGame();
 		Die();
+		Find<BmobUnity>("UI").ApplicationId = "";
 		Do("net on", "click UI OpenSetting", "click UI UploadLoaclDate");
+		Assert.True(Obj("UploadClose").activeSelf);
+		Assert.False(Obj("UploadConnecting").activeSelf);
+		Find<BmobUnity>("UI").ApplicationId = Scenes.ApplicationId;
+		Do("click UI CloseUploadMessageUI", "click UI UploadLoaclDate");
 		Assert.Equal("0", TextOf("UploadRank"));
 		Assert.StartsWith("Player:Alice", TextOf("UploadDate"));
 		Assert.Equal(Data.uploadID, PlayerPrefs.GetString("0").Split('|')[3]);

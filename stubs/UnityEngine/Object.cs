@@ -199,6 +199,14 @@ namespace UnityEngine
 			}
 		}
 
+		public void StopAllCoroutines()
+		{
+			foreach (Coroutine co in EngineHost.coroutines)
+			{
+				if (co.owner == this) co.done = true;
+			}
+		}
+
 		public static void print(object message)
 		{
 			Debug.Log(message);

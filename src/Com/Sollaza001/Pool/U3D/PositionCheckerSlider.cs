@@ -34,6 +34,12 @@ namespace Com.Sollaza001.Pool.U3D
 
         }
 
+        void OnDestroy()
+        {
+            GameEvent.cleanUp -= CleanUp;
+            GameEvent.gameReset -= GameReset;
+        }
+
         //物体是否回收鉴别
         public bool Restore
         {
