@@ -34,12 +34,12 @@ public class GameState : MonoBehaviour {
 		//Set Player
 		for (int i = 0; i < JumperPlayerList.Length; i++) {
 			
-			GameObject ins = (GameObject)Instantiate(JumperPlayerList[i]);
+			GameObject ins = Instantiate(JumperPlayerList[i]);
 			ins.transform.parent = PlayerInsPool_001.transform;
 			JumperInsList.Add(ins);
 			ins.SetActive(false);
 
-			GameObject ins2 = (GameObject)Instantiate(SliderPlayerList[i]);
+			GameObject ins2 = Instantiate(SliderPlayerList[i]);
 			ins2.transform.parent = PlayerInsPool_002.transform;
 			SliderInsList.Add(ins2);
 			ins2.SetActive(false);

@@ -34,7 +34,7 @@ public class JumperCtrler : MonoBehaviour {
 			animator = GetComponent<Animator>(); 
 		}
 		rigidBody = GetComponent<Rigidbody>();
-		_playerBreak = (GameObject)Instantiate(playerBreak);
+		_playerBreak = Instantiate(playerBreak);
 		GameEvent.gameStart += GameStart;
 		GameEvent.gameOver += GameOver;
 		GameEvent.gameReset += GameReset;

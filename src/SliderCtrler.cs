@@ -35,7 +35,7 @@ public class SliderCtrler : MonoBehaviour {
         animator.SetTrigger("Idle");
 
         // The break effect is made once, reused on each death and destroyed in OnDestroy.
-        _playerBreak = Instantiate(playerBreak) as GameObject;
+        _playerBreak = Instantiate(playerBreak);
 
         //事件绑定
         GameEvent.gameStart += GameStart;

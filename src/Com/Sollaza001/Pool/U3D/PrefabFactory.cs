@@ -29,7 +29,7 @@ namespace Com.Sollaza001.Pool.U3D
         public GameObject CreateObject(bool doActive)
         {
             // Each new object is placed at the parent's origin. doActive false leaves it inactive.
-            GameObject _result = GameObject.Instantiate(prefab) as GameObject;
+            GameObject _result = GameObject.Instantiate(prefab);
             _result.transform.parent = this.parent;
             _result.transform.localPosition = Vector3.zero;
 
