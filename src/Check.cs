@@ -39,7 +39,6 @@ public class Check : MonoBehaviour {
 		while(!finish){yield return null;}
 		finish=false;
 		Debug.Log(JumperGameDate.GetInstance().TableLength);
-		int tableLenght = JumperGameDate.GetInstance().TableLength;
 		
 		
 		datebaseCtrl.GetTheLastID();

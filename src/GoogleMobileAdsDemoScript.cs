@@ -47,8 +47,7 @@ public class GoogleMobileAdsDemoScript{
     }
 	
 	private AdRequest createAdRequest(){				//创建广告请求
-		AdRequest request = new AdRequest.Builder().AddKeyword("game").AddTestDevice("SIMULATOR").AddTestDevice("TEST_DEVICE_ID").Build();;
-        return request;
+		return new AdRequest.Builder().AddKeyword("game").AddTestDevice("SIMULATOR").AddTestDevice("TEST_DEVICE_ID").Build();
 	}
     public void ShowInterstitial()          //展示广告
     {

@@ -134,10 +134,8 @@ public class UIEvent : MonoBehaviour
         // as many children as playerPool001.
         for (int i = 0; i < playerPool001.transform.childCount - 1; i++)
         {
-            Image p001I = playerPool001.transform.GetChild(i).gameObject.GetComponent<Image>();
-            Image p002I = playerPool002.transform.GetChild(i).gameObject.GetComponent<Image>();
-            playerPool001List.Add(p001I);
-            playerPool002List.Add(p002I);
+            playerPool001List.Add(playerPool001.transform.GetChild(i).gameObject.GetComponent<Image>());
+            playerPool002List.Add(playerPool002.transform.GetChild(i).gameObject.GetComponent<Image>());
         }
 
         googleAnalytics.LogTiming("Loading", 50, "Main Menu", "First Load");
@@ -232,10 +230,9 @@ public class UIEvent : MonoBehaviour
         {
             gameOverTitle.text = "World Rank";
 
-            double liveTime = JumperGameDate.GetInstance().liveTime;
             ConnectingUI.SetActive(true);
 
-            StartCoroutine(upload = UpdateToSev(liveTime,99999));
+            StartCoroutine(upload = UpdateToSev(JumperGameDate.GetInstance().liveTime,99999));
 
         }
     }

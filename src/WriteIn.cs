@@ -81,14 +81,12 @@ public class WriteIn : MonoBehaviour {
 	{
 		BmobQuery query = new BmobQuery();
 		query.Count();
-		int count =0;
 		
 		Bmob.Find<PlayerDatetable>(TABLENAME, query, (Resp, exception) => {
 			if (exception != null)
 				GameEvent.connectFaild();
 			else {
-				count = Resp.count.Get();
-				JumperGameDate.GetInstance().TableLength = count;
+				JumperGameDate.GetInstance().TableLength = Resp.count.Get();
 				GameEvent.getDatetableFinish();
 			}
 		});
