@@ -21,7 +21,7 @@ public class UIEvent : MonoBehaviour
     private const string NULLID = "00000000";
 
     private UIState uiState;
-    private UIState _uiState;
+    private UIState prvUiState;
     public GoogleAnalyticsV4 googleAnalytics;
 
     public Animator startNumber;
@@ -42,7 +42,7 @@ public class UIEvent : MonoBehaviour
 
     public Text gameOverTitle;
 
-    string nowData;
+    string nowDate;
     int playerRank;
 
     public Text liveTimeText;
@@ -213,18 +213,18 @@ public class UIEvent : MonoBehaviour
 
         StartCoroutine(ShowResetButton());
 
-        nowData = DateTime.UtcNow.ToString();
+        nowDate = DateTime.UtcNow.ToString();
 
         // The run is first recorded locally; the returned rank is used later to highlight a row
         // and to decide whether the upload result is written back to a local slot.
-        playerRank = JumperGameDate.GetInstance().SetPlayerDate(nowData, JumperGameDate.GetInstance().liveTime,NULLID);
+        playerRank = JumperGameDate.GetInstance().SetPlayerDate(nowDate, JumperGameDate.GetInstance().liveTime,NULLID);
 
         // With no network the local board is shown at once. Otherwise the world board is fetched,
         // and ConnectiFaild falls back to the local board if the request fails.
         if (Application.internetReachability == NetworkReachability.NotReachable)
         {
             gameOverTitle.text = "Loacl Rank";
-            ShowLocalDate(playerRank, nowData);
+            ShowLocalDate(playerRank, nowDate);
         }
         else
         {
@@ -251,7 +251,7 @@ public class UIEvent : MonoBehaviour
         if(uiState == UIState.GameOver)
         {
             gameOverTitle.text = "Loacl Rank";
-            ShowLocalDate(playerRank, nowData);
+            ShowLocalDate(playerRank, nowDate);
         }
         else if(uiState == UIState.Setting)
         {
@@ -308,7 +308,7 @@ public class UIEvent : MonoBehaviour
                 // score is created, so the table keeps tableMax entries.
                 datebaseCtrl.DelDate(JumperGameDate.GetInstance().objectID);
 
-                datebaseCtrl.Creat(liveTime, nowData);
+                datebaseCtrl.Creat(liveTime, nowDate);
                 while (!finishGetDate)
                 {
                     yield return null;
@@ -319,7 +319,7 @@ public class UIEvent : MonoBehaviour
         }
         else
         {
-            datebaseCtrl.Creat(liveTime, nowData);
+            datebaseCtrl.Creat(liveTime, nowDate);
             
             while (!finishGetDate)
             {
@@ -357,7 +357,7 @@ public class UIEvent : MonoBehaviour
         // "time|score|name|uploadID"; for example, rank 2 is written under key "2".
         if(playerRank < 5)
         {
-            PlayerPrefs.SetString(playerRank.ToString(), nowData + "|" + liveTime + "|" + PlayerPrefs.GetString("PlayerName") + "|" + JumperGameDate.GetInstance().uploadID);
+            PlayerPrefs.SetString(playerRank.ToString(), nowDate + "|" + liveTime + "|" + PlayerPrefs.GetString("PlayerName") + "|" + JumperGameDate.GetInstance().uploadID);
         }
     }
 
@@ -398,7 +398,7 @@ public class UIEvent : MonoBehaviour
         }
     }
 
-    private void ShowLocalDate(int playerRank, string nowData)
+    private void ShowLocalDate(int playerRank, string nowDate)
     {
         // Local slots 0 to 4 map to rows 1 to 5. Each stored value must split into at least two
         // fields, or pDate[1] throws.
@@ -426,7 +426,7 @@ public class UIEvent : MonoBehaviour
         }
         else
         {
-            sorceUI.transform.GetChild(6).GetChild(0).GetChild(0).gameObject.GetComponent<Text>().text = nowData;
+            sorceUI.transform.GetChild(6).GetChild(0).GetChild(0).gameObject.GetComponent<Text>().text = nowDate;
             sorceUI.transform.GetChild(6).GetChild(1).GetChild(0).gameObject.GetComponent<Text>().text = JumperGameDate.GetInstance().liveTime.ToString("f8");
             sorceUI.transform.GetChild(6).GetChild(0).GetChild(0).gameObject.GetComponent<Text>().color = new Color(0.2f, 0.6f, 0.8f);
             sorceUI.transform.GetChild(6).GetChild(1).GetChild(0).gameObject.GetComponent<Text>().color = new Color(0.2f, 0.6f, 0.8f);
@@ -516,20 +516,20 @@ public class UIEvent : MonoBehaviour
     {
         yield return null;
         
-        Texture2D deathDeath = new Texture2D(deadImageCam.width, deadImageCam.height, TextureFormat.RGBA32, false);
+        Texture2D deathTexture = new Texture2D(deadImageCam.width, deadImageCam.height, TextureFormat.RGBA32, false);
 
         // ReadPixels reads from the active RenderTexture, so it is set here and cleared straight
         // after.
         RenderTexture.active = deadImageCam;
 
-        deathDeath.ReadPixels(new Rect(0, 0, deadImageCam.width, deadImageCam.height), 0, 0);
-        deathDeath.Apply();
+        deathTexture.ReadPixels(new Rect(0, 0, deadImageCam.width, deadImageCam.height), 0, 0);
+        deathTexture.Apply();
 
         RenderTexture.active = null;
 
         // The previous death picture is released, so each death does not keep another texture.
         Destroy(deathImage.texture);
-        deathImage.texture = deathDeath;
+        deathImage.texture = deathTexture;
 
         deadCamera.gameObject.SetActive(false);
         
@@ -541,7 +541,7 @@ public class UIEvent : MonoBehaviour
     {
         // The current state is saved so CloseSetting can restore it. Opening settings twice
         // without closing would overwrite it with Setting.
-        _uiState = uiState;
+        prvUiState = uiState;
 
         uiState = UIState.Setting;
 
@@ -578,7 +578,7 @@ public class UIEvent : MonoBehaviour
 
     public void CloseSetting()
     {
-        uiState = _uiState;
+        uiState = prvUiState;
 
         SettingUI.SetActive(false);
         SettingButton.SetActive(true);
@@ -803,15 +803,15 @@ public class UIEvent : MonoBehaviour
     /// </summary>
     public void OpenSetPlayer()
     {
-        int i = JumperGameDate.GetInstance().Player001;
-        int o = JumperGameDate.GetInstance().Player002;
+        int player001 = JumperGameDate.GetInstance().Player001;
+        int player002 = JumperGameDate.GetInstance().Player002;
 
         playerSetUI.SetActive(true);
-        playerPool001List[i].transform.GetChild(0).gameObject.SetActive(true);
-        player001Icon.sprite = playerIconList[i];
+        playerPool001List[player001].transform.GetChild(0).gameObject.SetActive(true);
+        player001Icon.sprite = playerIconList[player001];
 
-        playerPool002List[o].transform.GetChild(0).gameObject.SetActive(true);
-        player002Icon.sprite = playerIconList[o];
+        playerPool002List[player002].transform.GetChild(0).gameObject.SetActive(true);
+        player002Icon.sprite = playerIconList[player002];
 
         PlayerSelectionButton.gameObject.SetActive(false);
 
@@ -915,7 +915,7 @@ public class UIEvent : MonoBehaviour
 
     public void LotteryDraw()
     {
-       int UnlockPlayer = GetComponent<UnlockPlayer>().UnlockPlayerFinishCondition();
+       int unlockedPlayer = GetComponent<UnlockPlayer>().UnlockPlayerFinishCondition();
        for (int i = 0; i < lotteryDrawButtum.Length; i++)
        {
            lotteryDrawButtum[i].interactable = false;
@@ -923,14 +923,14 @@ public class UIEvent : MonoBehaviour
 
         // The "new" badge is decided before UsePlayer is set to 1, so it shows only for a
         // character not already unlocked.
-        if (PlayerPrefs.GetInt("UsePlayer_" + UnlockPlayer) == 0)
+        if (PlayerPrefs.GetInt("UsePlayer_" + unlockedPlayer) == 0)
         {
             lotterNewIntro[lotteryDrawSelectionButtonNumber].gameObject.SetActive(true);
         }
 
-        lotteryDrawButtumImage[lotteryDrawSelectionButtonNumber].sprite = playerIconList[UnlockPlayer];
+        lotteryDrawButtumImage[lotteryDrawSelectionButtonNumber].sprite = playerIconList[unlockedPlayer];
        lotteryDrawButtum[lotteryDrawSelectionButtonNumber].transform.localScale = new Vector3(1.5f,1.5f,1.0f);
-       PlayerPrefs.SetInt("UsePlayer_" + UnlockPlayer, 1);
+       PlayerPrefs.SetInt("UsePlayer_" + unlockedPlayer, 1);
 
         unlockTips.gameObject.SetActive(false);
         unlockTipsGameOverUI.gameObject.SetActive(false);
