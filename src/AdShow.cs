@@ -42,10 +42,10 @@ public class AdShow : MonoBehaviour {
     IEnumerator WaitTimeRunFunction(float showAddPresent) 
     {
         
-        float isShow=UnityEngine.Random.Range(0.0f, 10.0f);
+        float chance=UnityEngine.Random.Range(0.0f, 10.0f);
         yield return new WaitForSeconds(0.1f);                         // 等待0.1秒
        
-		if(isShow<showAddPresent){  //如果概率小于则显示广告
+		if(chance<showAddPresent){  //如果概率小于则显示广告
 			GoogleMobileAdsDemoScript.InitADS().ShowInterstitial();//显示广告
 		}
   

@@ -82,12 +82,12 @@ public class JumperRoadMange : MonoBehaviour {
     }
 
     void BuildRoad(ref GameObject lastroad, Vector3 setPosition) {
-        IAutoRestoreObject<GameObject> _ish = road.Take();
-        lastroad = _ish.Get();
-        PositionChecker _c = lastroad.GetComponent<PositionChecker>();
+        IAutoRestoreObject<GameObject> _restoreObject = road.Take();
+        lastroad = _restoreObject.Get();
+        PositionChecker _checker = lastroad.GetComponent<PositionChecker>();
         // Marks the piece for recycling once z >= 79.
-        _c.Init(79f);
-        _ish.Restore = _c;
+        _checker.Init(79f);
+        _restoreObject.Restore = _checker;
 
         lastroad.transform.position = setPosition;
 
@@ -99,11 +99,11 @@ public class JumperRoadMange : MonoBehaviour {
     }
 
     void BuildSeaLine(Vector3 setPosition) {
-        IAutoRestoreObject<GameObject> _ish = seaLine.Take();
-        GameObject road = _ish.Get();
-        PositionChecker _c = road.GetComponent<PositionChecker>();
-        _c.Init(79f);
-        _ish.Restore = _c;
+        IAutoRestoreObject<GameObject> _restoreObject = seaLine.Take();
+        GameObject road = _restoreObject.Get();
+        PositionChecker _checker = road.GetComponent<PositionChecker>();
+        _checker.Init(79f);
+        _restoreObject.Restore = _checker;
 
         road.transform.position = setPosition;
     }

@@ -73,11 +73,11 @@ public class SliderRoadMange : MonoBehaviour {
     /// </summary>
     void BuildRoadNormal(ref GameObject lastroad, Vector3 setPosition, ref U3DAutoRestoreObjectPool road) {
 
-        IAutoRestoreObject<GameObject> _ish = road.Take();
-        lastroad = _ish.Get();
-        PositionCheckerSlider _c = lastroad.GetComponent<PositionCheckerSlider>();
-        _c.Init(-50f);
-        _ish.Restore = _c;
+        IAutoRestoreObject<GameObject> _restoreObject = road.Take();
+        lastroad = _restoreObject.Get();
+        PositionCheckerSlider _checker = lastroad.GetComponent<PositionCheckerSlider>();
+        _checker.Init(-50f);
+        _restoreObject.Restore = _checker;
 
         lastroad.transform.position = setPosition;
         if (JumperGameDate.GetInstance().sceneNumber == 0)
