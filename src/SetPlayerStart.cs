@@ -10,7 +10,7 @@ public class SetPlayerStart : MonoBehaviour {
        GameObject player002 = Instantiate(Player002);
         // Both characters exist at once; the second sits at y -145, near the second route's road
         // height of -155.
-        player001.transform.position = new Vector3(0f, 0f , 0f);
+        player001.transform.position = Vector3.zero;
         player002.transform.position = new Vector3(-0.8f, -145f, -17.8f);
 	}
 }
